@@ -37,7 +37,7 @@ public class bombingEnemy : MonoBehaviour
         transform.rotation = Quaternion.Euler(0, angle, 0);
         // The offset to the player is flattened to the player's height and not normalized, so
         // speed scales with distance: 10 units away with speed 0.5 moves 5 units per second.
-        transform.Translate((player.position - new Vector3(transform.position.x, player.position.y, transform.position.z)) * speed * Time.deltaTime);
+        transform.Translate((player.position - new Vector3(transform.position.x, player.position.y, transform.position.z)) * speed * Time.deltaTime, Space.World);
     }
 
     private IEnumerator bomb()

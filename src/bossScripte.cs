@@ -68,7 +68,7 @@ public class bossScripte : MonoBehaviour
             animator.SetBool("isrunning", true);
             animator.SetBool("isattacking", false);
         }
-        transform.Translate(new Vector3(transform.forward.x, 0, transform.forward.z) * speed * Time.deltaTime);//vers le player tjrs
+        transform.Translate(new Vector3(transform.forward.x, 0, transform.forward.z) * speed * Time.deltaTime, Space.World);//vers le player tjrs
     }
 
 

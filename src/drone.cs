@@ -43,7 +43,7 @@ public class drone : MonoBehaviour
 
     private void follow()
     {
-        transform.Translate(new Vector3(transform.forward.x, 0, transform.forward.z) * speed * Time.deltaTime);//vers le player tjrs
+        transform.Translate(new Vector3(transform.forward.x, 0, transform.forward.z) * speed * Time.deltaTime, Space.World);//vers le player tjrs
     }
 
     private void Update()

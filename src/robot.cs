@@ -69,7 +69,7 @@ public class robot : MonoBehaviour
             animator.SetBool("isrunning", true);
             animator.SetBool("isattacking", false);
         }
-        transform.Translate(transform.forward * speed * Time.deltaTime);//vers le player tjrs
+        transform.Translate(transform.forward * speed * Time.deltaTime, Space.World);//vers le player tjrs
     }
 
 
