@@ -48,7 +48,10 @@ namespace UnityEngine
             this.template = template;
             transform = new Transform { gameObject = this };
             components.Add(transform);
-            Host.objects.Add(this);
+            if (!template)
+            {
+                Host.objects.Add(this);
+            }
         }
 
         internal GameObject root => transform.parent == null ? this : transform.parent.gameObject.root;

@@ -160,6 +160,10 @@ public class GameTests
         Assert.InRange(Distance("robot", "player"), 2.9, 3.1);
         Assert.InRange(PlayerHp, 0, 90);
         Assert.Equal(0, PlayerHp % 10);
+        Level("drone", "bomber", "boss");
+        Get("robot").GetComponent<robotsHp>().damage(1);
+        Run(60);
+        Assert.InRange(Distance("robot", "player"), 9.5, 9.8);
     }
 
     [Fact]
