@@ -50,9 +50,6 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> Live() => objects.Where(g => g.inScene).ToList();
 
-        internal static IEnumerable<Collider> Colliders() =>
-            Live().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Collider>()).Where(c => c != null).ToList();
-
         /// <summary>
         /// Starts the game anew at a scene, as launching the player does.
         /// </summary>
@@ -133,7 +130,10 @@ namespace UnityEngine
             keysDown.Clear();
         }
 
-        static List<Component> Components() => Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList();
+        /// <summary>
+        /// The components of live, active scene objects, in the order the objects were made.
+        /// </summary>
+        internal static List<Component> Components() => Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList();
 
         /// <summary>
         /// Runs a coroutine to its next yield; it waits there at least until the next frame.
@@ -216,7 +216,7 @@ namespace UnityEngine
         /// </summary>
         static void Triggers()
         {
-            List<Collider> colliders = Colliders().ToList();
+            List<Collider> colliders = Components().OfType<Collider>().ToList();
             var now = new HashSet<(Collider, Collider)>();
             var entered = new List<(Collider a, Collider b)>();
             for (int i = 0; i < colliders.Count; i++)

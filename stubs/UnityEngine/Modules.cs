@@ -71,7 +71,7 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
-            foreach (Collider c in Host.Colliders())
+            foreach (Collider c in Host.Components().OfType<Collider>())
             {
                 NV offset = ray.origin.N - c.transform.position.N;
                 float b = NV.Dot(offset, ray.direction.N), outside = offset.LengthSquared() - c.radius * c.radius;
@@ -96,7 +96,7 @@ namespace UnityEngine
         {
             NV way = direction.normalized.N;
             var hits = new List<RaycastHit>();
-            foreach (Collider c in Host.Colliders())
+            foreach (Collider c in Host.Components().OfType<Collider>())
             {
                 NV offset = c.transform.position.N - origin.N;
                 float along = Math.Clamp(NV.Dot(offset, way), 0, maxDistance);
@@ -111,8 +111,7 @@ namespace UnityEngine
 
     public class Camera : Component
     {
-        public static Camera main =>
-            Host.Live().Where(g => g.activeInHierarchy && g.CompareTag("MainCamera")).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => Host.Components().OfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
 
         /// <summary>
         /// Casts from the camera through that pixel, with a 60 degree tall view.

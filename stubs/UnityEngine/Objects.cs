@@ -29,7 +29,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
         public static T FindObjectOfType<T>() where T : Component =>
-            Host.Live().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+            Host.Components().OfType<T>().FirstOrDefault();
     }
 
     public class GameObject : Object
