@@ -10,8 +10,8 @@ public class PlayerController : MonoBehaviour
         float moveHorizontal = Input.GetAxis("Horizontal");
         float moveVertical = Input.GetAxis("Vertical");
 
-        // Horizontal input torques about X and vertical about Z; deltaTime scales the push by
-        // frame time.
-        GetComponent<Rigidbody>().AddTorque(new Vector3(moveHorizontal, 0f, moveVertical) * Speed * Time.deltaTime);
+        // Vertical input torques about X and horizontal about -Z, so the ball rolls forward and to
+        // the right; deltaTime scales the push by frame time.
+        GetComponent<Rigidbody>().AddTorque(new Vector3(moveVertical, 0f, -moveHorizontal) * Speed * Time.deltaTime);
     }
 }

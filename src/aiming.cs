@@ -27,9 +27,9 @@ public class aiming : MonoBehaviour
     {
         if(changeDir)
         {
-            // Starts the yaw at 90 so the view faces sideways on load; the value is multiplied by
-            // sensibility in aim().
-            x=90;
+            // Starts the yaw at 90 so the view faces sideways on load; aim() multiplies x by
+            // sensibility, so x is divided by it here.
+            x=90/sensibility;
         }
     }
 

@@ -91,8 +91,7 @@ public class bossScripte : MonoBehaviour
         GameObject BB = Instantiate(bullet, bulletsShootPosition.position, Quaternion.identity);
         BB.AddComponent<moveBullet>();
         BB.transform.forward = transform.forward;
-        // Direction runs from the missile point, not the bullet point, to the target.
-        BB.GetComponent<moveBullet>().changer((target.position - missleShootPosition.position), bulletSpeed, BulletDmg);
+        BB.GetComponent<moveBullet>().changer((target.position - bulletsShootPosition.position), bulletSpeed, BulletDmg);
         Destroy(BB, 5);
     }
     /// <summary>
@@ -136,9 +135,12 @@ public class bossScripte : MonoBehaviour
             if (Vector3.Distance(transform.position, player.position) > distanceToStop)
             {
                 follow();
-                // Between distanceToStop and distanceToShoot, bombing runs twice in one frame, so
-                // the missile countdown drains twice as fast.
-                bombing();
+                // Inside distanceToShoot the check below runs bombing, so the missile countdown
+                // runs once a frame.
+                if (Vector3.Distance(transform.position, player.position) >= distanceToShoot)
+                {
+                    bombing();
+                }
             }
             if (Vector3.Distance(transform.position, player.position) < distanceToShoot)
             {

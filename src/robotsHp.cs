@@ -18,9 +18,10 @@ public class robotsHp : MonoBehaviour
 
     public void damage(int dmg)
     {
-        // A hit can push hp below zero; any value at or under 0 kills.
+        // A hit can push hp below zero; only the hit that takes hp to 0 or under kills, so later
+        // hits before the destroy runs do not explode it again.
         hp -= dmg;
-        if (hp <= 0)
+        if (hp <= 0 && hp + dmg > 0)
         {
             // Explodes at bommbingPos when it is set, otherwise at the enemy's own position.
             GameObject B = Instantiate(explousion, bommbingPos==null?transform.position:bommbingPos.position,Quaternion.identity);

@@ -303,7 +303,7 @@ public class GameTests
         Menu();
         Buttons.ChangeScene();
         Run(1);
-        Hold("Horizontal", 1, 60);
+        Hold("Vertical", 1, 60);
         Transform ball = Get("ball").transform;
         Assert.Equal(0, ball.position.x, 0.001);
         Assert.InRange(ball.position.z, 2, 3);
@@ -312,5 +312,7 @@ public class GameTests
         Assert.Equal(-3, pickup.position.x);
         Assert.Equal(1, Count("pickupEffect"));
         Assert.InRange(pickup.rotation.eulerAngles.y, 110, 120);
+        Hold("Horizontal", 1, 30);
+        Assert.InRange(ball.position.x, 0.5, 1);
     }
 }
