@@ -97,7 +97,7 @@ public static class Levels
 
         GameObject missileBody = Body("missile", 0.2f), bulletBody = Body("bullet", 0.1f);
         GameObject enemys = Make("enemys", 0, 0, 0);
-        enemys.AddComponent<blabla>().Set("enemys", enemys.transform);
+        enemys.AddComponent<enemiesLeft>().Set("enemys", enemys.transform);
         GameObject walker = Enemy("robot", -6, 0, 10, 50, enemys.transform);
         walker.AddComponent<Animator>();
         walker.AddComponent<robot>().Set("speed", 2f).Set("distanceToStop", 3f).Set("missileSpeed", 6f).Set("shootMissleTime", 2f)

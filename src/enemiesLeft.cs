@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class blabla : MonoBehaviour
+public class enemiesLeft : MonoBehaviour
 {
     [SerializeField]private Transform enemys;
     private void Start()
