@@ -43,7 +43,7 @@ public class robot : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        initialHealth=initialHealth = GetComponent<robotsHp>().hp;
+        initialHealth = GetComponent<robotsHp>().hp;
     }
 
     private void aim()
