@@ -45,8 +45,8 @@ public class bombingEnemy : MonoBehaviour
         yield return new WaitForSeconds(1);
         // Sweeps a sphere of radius radious forward up to maxDis; every layer 8 collider hit must
         // carry playerHealth.
-        RaycastHit[] hitss = Physics.SphereCastAll(transform.position, radious, transform.forward, maxDis);
-        foreach (var item in hitss)
+        RaycastHit[] hits = Physics.SphereCastAll(transform.position, radious, transform.forward, maxDis);
+        foreach (var item in hits)
         {
             if (item.collider.gameObject.layer == 8)//player
             {
